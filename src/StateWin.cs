@@ -26,6 +26,7 @@ public class StateWin : MonoBehaviour
     public void OnClickButtonScore()
     {
         StateMachine.instance.SetState(State.MENU);
+        GameController.currentCheckPoint = 0;
         SceneManager.LoadScene("scene1");
     }
 }

@@ -96,12 +96,14 @@ public class JobTests
     }
 
     [Fact]
-    public void WinShowsTheHudsTime_ScoreBringsTheMenuInAFreshScene()
+    public void WinShowsTheHudsTime_ScoreStartsAFreshSceneFromCheckPoint0()
     {
         Assert.EndsWith("Temps : 2 s | Vies : 4", Play("click Play", "enter CheckPoint5", "touch Sol", "wait 2"));
         Assert.EndsWith("WIN | Ton temps est de : 2 s", Play("touch Arrivee"));
         Assert.Equal(5, GameController.vies);
         Assert.EndsWith("MENU", Play("click Score"));
+        Assert.Equal(At("CheckPoint0"), At("Player"));
+        Play("click Play", "touch Sol");
         Assert.Equal(At("CheckPoint0"), At("Player"));
     }
 
