@@ -82,8 +82,10 @@ public static class Program
         var a = Hit(words[1]);
         var b = Hit(words.Length > 2 ? words[2] : "Player");
         if (a == null || b == null) return;
-        a.gameObject.SendMessage(message, message == "OnTriggerEnter" ? b : new Collision { gameObject = b.gameObject });
-        b.gameObject.SendMessage(message, message == "OnTriggerEnter" ? a : new Collision { gameObject = a.gameObject });
+        void Send(Collider to, Collider other) =>
+            to.gameObject.SendMessage(message, message == "OnTriggerEnter" ? other : new Collision { gameObject = other.gameObject });
+        Send(a, b);
+        Send(b, a);
     }
 
     static Collider Hit(string name)
