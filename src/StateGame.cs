@@ -6,7 +6,7 @@ public class StateGame : MonoBehaviour
     public static float initialTime = -1.0f;
 
     public static int temps;
-    private bool m_checkPointActivated;
+    private bool m_musicStarted;
 
     public Text textTemps;
     public Text textVies;
@@ -17,10 +17,10 @@ public class StateGame : MonoBehaviour
     {
 
         // Plays the sound once, on the first frame this component updates.
-        if (!m_checkPointActivated)
+        if (!m_musicStarted)
         {
             GetComponent<AudioSource>().Play();
-            m_checkPointActivated = true;
+            m_musicStarted = true;
         }
 
         // Truncated to whole seconds. Until OnClickPlay sets initialTime, the -1 default makes
