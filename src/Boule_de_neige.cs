@@ -27,12 +27,12 @@ public class Boule_de_neige : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
-            StartCoroutine(Tp());
+            StartCoroutine(DropBalls());
 
         }
     }
 
-    private IEnumerator Tp()
+    private IEnumerator DropBalls()
     {
         // Each wait lasts 0.1 to 1 s, so all three balls appear within 0.3 to 3 s of contact.
         yield return new WaitForSeconds(Random.Range(0.1f, 1));
